@@ -26,10 +26,10 @@ public class SpawnController : MonoBehaviour
 		var maxDuck = (int)(MaxSpawnAnimals * .1f);
 		var maxPig = MaxSpawnAnimals - (maxChick + maxChicken + maxDuck);
 
-		AddAnimal(Chick, maxPig);
-		AddAnimal(Chicken, maxChick);
-		AddAnimal(Duck, maxChicken);
-		AddAnimal(Pig, maxDuck);
+		AddAnimal(Chick, maxChick);
+		AddAnimal(Chicken, maxChicken);
+		AddAnimal(Duck, maxDuck);
+		AddAnimal(Pig, maxPig);
 
 		_currentRateSpawn = RateSpawn;
 	}
